@@ -55,5 +55,8 @@ public class IndicatorController : MonoBehaviour
             transform.RotateAround(pos, Vector3.up, -rotatespeed * Time.deltaTime);
         }
 
+        //keep the swung offset for the next frame
+        offset = transform.position - pos;
+
     }
 }
