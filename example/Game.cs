@@ -29,14 +29,12 @@ public static class Game
         player.AddComponent<Rigidbody>();
         var healthBar = Make("HealthBar", 0, 2, 0);
         var controller = player.AddComponent<PlayerController>();
-        controller.speed = 10;
-        controller.HealthText = healthBar.AddComponent<Text>();
+        (controller.speed, controller.HealthText) = (10, healthBar.AddComponent<Text>());
         healthBar.AddComponent<HealthBarController>().player = player;
         var indicator = Make("Indicator", 0, 0.5f, 2);
         indicator.AddComponent<IndicatorController>().player = player;
         var projectiles = player.AddComponent<ProjectileController>();
-        projectiles.player = player;
-        projectiles.dropper = indicator;
+        (projectiles.player, projectiles.dropper) = (player, indicator);
         var camera = Make("Main Camera", 0, 10, -10);
         camera.AddComponent<CameraController>().player = player;
         var score = Make("Score", 0, 0, 0);
@@ -48,10 +46,9 @@ public static class Game
             enemy.AddComponent<Rigidbody>();
             var chase = enemy.AddComponent<EnemyController>();
             (chase.player, chase.speed) = (player, speed);
-            var spawner = Make("Spawner", 0, 0, 0);
-            var spawn = spawner.AddComponent<TimedSpawn>();
+            var spawn = Make("Spawner", 0, 0, 0).AddComponent<TimedSpawn>();
             (spawn.spawnObj, spawn.spawnTime, spawn.spawnBreak) = (enemy, spawnTime, spawnBreak);
-            return spawner;
+            return spawn.gameObject;
         }
         return new[] { player, camera, healthBar, indicator, score, Spawner("Enemy", 0.5f, 3, 2, 3), Spawner("EnemyLarge", 1, 2, 5, 7) };
     }

@@ -91,8 +91,7 @@ namespace UnityEngine
 
     public static class Random
     {
-        private static readonly System.Random random = new();
-        public static int Range(int min, int max) => random.Next(min, max);
+        public static int Range(int min, int max) => System.Random.Shared.Next(min, max);
     }
 }
 
@@ -106,7 +105,7 @@ namespace UnityEngine.SceneManagement
         public static void LoadScene(string sceneName)
         {
             if (buildSettings.ContainsKey(sceneName)) Engine.loading = sceneName;
-            else Debug.Log($"Scene '{sceneName}' couldn't be loaded because it has not been added to the build settings");
+            else Debug.Log($"Scene '{sceneName}' is not in the build settings");
         }
     }
 }
