@@ -79,7 +79,7 @@ public static class Game
             foreach (var word in words)
                 if (word == "play") menu?.PlayGame();
                 else if (word == "quit") menu?.QuitGame();
-                else if (Enum.TryParse(word, true, out KeyCode key) && Enum.IsDefined(key)) Input.held.Add(key);
+                else if (Enum.GetNames<KeyCode>().FirstOrDefault(n => n.ToLowerInvariant() == word) is string key) Input.held.Add(Enum.Parse<KeyCode>(key));
                 else Console.Error.WriteLine($"unknown word: {word}");
             for (int i = 0; i < frames && !Application.quitting; i++) Engine.Frame();
         }
