@@ -47,12 +47,11 @@ public class PlayerController : MonoBehaviour
         if(Input.GetKey(KeyCode.LeftShift))
         {
             float sprintSpeed = speed * 2.0f;
-            // Force is relative to the player's own rotation, so a rolling body changes the
-            // direction of input.
-            rb.AddRelativeForce(movement * sprintSpeed);
+            // Force is in world axes, so a rolling body keeps the direction of input.
+            rb.AddForce(movement * sprintSpeed);
         }
         else{
-            rb.AddRelativeForce(movement * speed);
+            rb.AddForce(movement * speed);
         }
 
         

@@ -53,6 +53,8 @@ public class GameTests
     [InlineData(KeyCode.LeftShift, 10.2f)]
     public void ForcePushesThePlayerAndLeftShiftDoublesIt(KeyCode key, float x)
     {
+        //as though it had rolled a quarter turn
+        Find("Player").transform.rotation = Quaternion.AngleAxis(90, new Vector3(0, 0, 1));
         Run(50, KeyCode.D, key);
         Near(new Vector3(x, 0.5f, 0), Find("Player").transform.position);
         Assert.Equal(new Vector3(1, 0, 0), Object.FindObjectOfType<PlayerController>().GetPlayerMovement());

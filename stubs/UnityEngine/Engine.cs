@@ -154,7 +154,7 @@ namespace UnityEngine
     {
         private Vector3 velocity, force;
 
-        public void AddRelativeForce(Vector3 relative) => force += transform.rotation * relative;
+        public void AddForce(Vector3 force) => this.force += force;
 
         internal void Step()
         {

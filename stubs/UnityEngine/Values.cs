@@ -33,7 +33,7 @@ namespace UnityEngine
 
         public static Quaternion identity => new() { w = 1 };
 
-        internal static Quaternion AngleAxis(float angle, Vector3 axis) =>
+        public static Quaternion AngleAxis(float angle, Vector3 axis) =>
             new() { axis = axis * MathF.Sin(angle * MathF.PI / 360), w = MathF.Cos(angle * MathF.PI / 360) };
 
         public static Vector3 operator *(Quaternion q, Vector3 v)
