@@ -30,11 +30,6 @@ public class IndicatorController : MonoBehaviour
     // Update is called once per frame
     void LateUpdate()
     {
-        float moveHorizontal = Input.GetAxis("Horizontal");
-        float moveVertical = Input.GetAxis("Vertical");
-
-        Vector3 movement = new Vector3(moveHorizontal, 0, moveVertical);
-        
         //storing the player position as Vector3 to ref 
         Vector3 pos = player.transform.position;
         
